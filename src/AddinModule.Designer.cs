@@ -384,7 +384,8 @@ namespace MeetingTools {
 
 					Globals.DbComments = Globals.DbSet.Tables["Comment"];
 					Globals.DbSettings = Globals.DbSet.Tables["Property"];
-					var ResultSet = Globals.DbSettings.AsEnumerable().Where(row => row.Field<string>("Key") == "LastCollectCommentsDateTime").AsDataView().ToTable();
+					// A filtered DataView: Mono has no EnumerableRowCollection.AsDataView.
+					var ResultSet = new DataView(Globals.DbSettings, "Key = 'LastCollectCommentsDateTime'", "", DataViewRowState.CurrentRows).ToTable();
 					if (!(ResultSet.Rows.Count > 0))
 					{
 						System.Data.DataRow dbrow = Globals.DbSettings.NewRow();
@@ -392,7 +393,7 @@ namespace MeetingTools {
 						dbrow["Value"] = DateTime.Now.AddMonths(-6);
 						Globals.DbSettings.Rows.Add(dbrow);
 						Globals.DbSettings.AcceptChanges();
-						Globals.DbSet.WriteXml(Globals.DatabaseLocation);
+						Globals.DbSet.WriteXml(Globals.DatabaseLocation, XmlWriteMode.WriteSchema);
 					}
 
 

@@ -10,7 +10,6 @@ using System.Threading;
 using System.Globalization;
 using System.Diagnostics;
 using TeldaTia;
-using IExplorerHack;
 using EO.WebBrowser;
 using System.Linq;
 using System.Security.Policy;
@@ -314,7 +313,7 @@ namespace MeetingTools
                     // Commit the data to the DataSet
                     Globals.DbComments.AcceptChanges();
                     // Save DataSet to MeetingToolsForOutlook.XML
-                    Globals.DbSet.WriteXml(Globals.DatabaseLocation);
+                    Globals.DbSet.WriteXml(Globals.DatabaseLocation, XmlWriteMode.WriteSchema);
                 }
                 catch (System.Exception ex)
                 {
@@ -337,7 +336,8 @@ namespace MeetingTools
                 {
                     // Retrive 'LastCollectCommentsDateTime' from database, it is the time which will
                     // be used to limit the comments selected by the Utilities.CollectComments() method
-                    DataTable dt = Globals.DbSettings.AsEnumerable().Where(row => row.Field<String>("Key") == "LastCollectCommentsDateTime").AsDataView().ToTable();
+                    // A filtered DataView: Mono has no EnumerableRowCollection.AsDataView.
+                    DataTable dt = new DataView(Globals.DbSettings, "Key = 'LastCollectCommentsDateTime'", "", DataViewRowState.CurrentRows).ToTable();
                     DateTime lastTime = DateTime.Parse("1/1/1980");
                     lastTime = Convert.ToDateTime(dt.Rows[0]["Value"].ToString());
                     DateTime mostRecentEntry = lastTime;
@@ -408,7 +408,7 @@ namespace MeetingTools
                         }
                     }
                     // Save DataSet to MeetingToolsForOutlook.XML
-                    Globals.DbSet.WriteXml(Globals.DatabaseLocation);
+                    Globals.DbSet.WriteXml(Globals.DatabaseLocation, XmlWriteMode.WriteSchema);
                 }
                 catch (System.Exception ex)
                 {
