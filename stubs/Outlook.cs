@@ -45,7 +45,7 @@ namespace Microsoft.Office.Interop.Outlook
     {
         internal readonly HashSet<string> People = new HashSet<string>();
         internal readonly Dictionary<string, MAPIFolder> Calendars = new Dictionary<string, MAPIFolder>();
-        internal readonly MAPIFolder Inbox = new MAPIFolder { Name = "Inbox" };
+        internal readonly MAPIFolder Inbox = new MAPIFolder();
         private readonly List<MeetingItem> incoming = new List<MeetingItem>();
 
         public NameSpace Session { get; }
@@ -64,7 +64,7 @@ namespace Microsoft.Office.Interop.Outlook
             LanguageSettings.UILanguage = (int)root.Attribute("language");
             foreach (var calendar in root.Elements("calendar"))
             {
-                var folder = new MAPIFolder { Name = "Calendar" };
+                var folder = new MAPIFolder();
                 folder.List.AddRange(calendar.Elements("meeting").Select(e => Fill(new AppointmentItem(this), e)));
                 Calendars[(string)calendar.Attribute("owner")] = folder;
             }
@@ -157,8 +157,6 @@ namespace Microsoft.Office.Interop.Outlook
     {
         internal readonly List<object> List = new List<object>();
 
-        public string Name { get; set; }
-
         public Items Items
         {
             get { return new Items(List); }
@@ -176,11 +174,6 @@ namespace Microsoft.Office.Interop.Outlook
         }
 
         public bool IncludeRecurrences { get; set; }
-
-        public int Count
-        {
-            get { return list.Count; }
-        }
 
         /// <summary>Takes filters of the form [Prop] = 'value', joined by OR, with '' for a quote.</summary>
         public Items Restrict(string filter)
@@ -256,11 +249,6 @@ namespace Microsoft.Office.Interop.Outlook
     public class Recipients : IEnumerable
     {
         internal readonly List<Recipient> List = new List<Recipient>();
-
-        public int Count
-        {
-            get { return List.Count; }
-        }
 
         public bool ResolveAll()
         {

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using TeldaTia;
 using Xunit;
 
 namespace MeetingTools.Tests
@@ -18,9 +17,7 @@ namespace MeetingTools.Tests
         private void EndTrial()
         {
             Start();
-            var day = DateTime.Today.AddDays(-31);
-            using (var keys = Registry.CurrentUser.OpenSubKey(Settings + "\\Keys", true))
-                keys.SetValue("Key 1", EncDec.Encrypt(day.Day + "-" + day.Month + "-" + day.Year, "00000000-0000-0000-0000-000000000000"));
+            SetTrialStart(DateTime.Today.AddDays(-31));
         }
 
         private void Activate(string code)

@@ -138,6 +138,13 @@ namespace MeetingTools.Tests
             }
         }
 
+        /// <summary>Writes the trial's first day into Key 1, as the first start does.</summary>
+        public static void SetTrialStart(DateTime day)
+        {
+            using (var keys = Registry.CurrentUser.OpenSubKey(Settings + "\\Keys", true))
+                keys.SetValue("Key 1", TeldaTia.EncDec.Encrypt(day.Day + "-" + day.Month + "-" + day.Year, "00000000-0000-0000-0000-000000000000"));
+        }
+
         public static string Option(string name)
         {
             using (var key = Registry.CurrentUser.OpenSubKey(Settings + "\\Options"))

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 using AddinExpress.MSO;
 using Microsoft.Win32;
-using TeldaTia;
 using Xunit;
 
 namespace MeetingTools.Tests
@@ -19,12 +18,6 @@ namespace MeetingTools.Tests
             var set = new DataSet();
             set.ReadXml(Data);
             return set.Tables["Comment"].Rows.Count;
-        }
-
-        private void SetTrialStart(DateTime day)
-        {
-            using (var keys = Registry.CurrentUser.OpenSubKey(Settings + "\\Keys", true))
-                keys.SetValue("Key 1", EncDec.Encrypt(day.Day + "-" + day.Month + "-" + day.Year, "00000000-0000-0000-0000-000000000000"));
         }
 
         [Fact]
