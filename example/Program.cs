@@ -24,7 +24,7 @@ namespace MeetingToolsHost
         public HostForm(string mailboxFile)
         {
             outlook = new Outlook.Application(mailboxFile);
-            outlook.NewInspector += inspector => openMeeting = inspector.CurrentItem as Outlook.AppointmentItem;
+            outlook.InspectorActivate += inspector => openMeeting = inspector.CurrentItem as Outlook.AppointmentItem;
             foreach (var item in outlook.Session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderCalendar).Items)
                 meetings.Items.Add(item);
             var open = new Button { Dock = DockStyle.Bottom, Text = "Open meeting" };

@@ -423,6 +423,10 @@ namespace MeetingTools {
 		#endregion
 		
 		private void adxOutlookEvents_InspectorActivate(object sender, object inspector, string folderName) {
+			Inspector insp = (Inspector)inspector;
+			if (insp.CurrentItem is AppointmentItem) {
+				Globals.currentItem = (AppointmentItem)insp.CurrentItem;
+			}
 		}
 		
 		private void recipientListButton_Click(object sender) {
@@ -534,6 +538,7 @@ namespace MeetingTools {
 			string lang = System.Threading.Thread.CurrentThread.CurrentUICulture.Name.ToString().Split('-')[0];
 			browser.URLstring = "http://www.agenda-helper.example/" + lang + "/home/questionlist?meetingid=" + conversationIndex;
 			browser.ShowDialog();
+			browser.Dispose();
 			if(!string.IsNullOrWhiteSpace(Globals.answerLink))
 			{
 				Globals.currentItem.Body = Globals.currentItem.Body + Globals.answerLink;
@@ -558,6 +563,7 @@ namespace MeetingTools {
 			string lang = System.Threading.Thread.CurrentThread.CurrentUICulture.Name.ToString().Split('-')[0];
 			browser.URLstring = "http://www.agenda-helper.example/" + lang + "/home/answerstatistics?meetingid=" + conversationIndex;
 			browser.ShowDialog();
+			browser.Dispose();
 		}
 	}
 }

@@ -68,10 +68,14 @@ namespace MeetingTools
         private void bgWorker_DoWork(object sender, DoWorkEventArgs e)
         {
             e.Result = FillGridProcess((List<Recipient>)e.Argument);
+            e.Cancel = bgWorker.CancellationPending;
         }
 
         private void bgWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            // The form may have been closed while the worker ran.
+            if (IsDisposed)
+                return;
             // Worker exceptions surface here instead of on the background thread.
             if (e.Error != null)
             {
@@ -110,7 +114,8 @@ namespace MeetingTools
 
         private void bgWorker_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
-            processBar.Invoke(new UpdateProcessChangedCallback(UpdateProcess), e.ProgressPercentage, (string)e.UserState);
+            if (!IsDisposed)
+                processBar.Invoke(new UpdateProcessChangedCallback(UpdateProcess), e.ProgressPercentage, (string)e.UserState);
         }
 
         private void RunButton_Click(object sender, EventArgs e)
@@ -164,7 +169,7 @@ namespace MeetingTools
         {
             SetDontShowNextTime();
             // Clearing inProcess and requesting cancellation does not wait for the worker. The
-            // form closes while the worker may still be running.
+            // form closes at once, and the worker stops before its next attendee.
             inProcess = false;
             bgWorker.CancelAsync();
             System.Windows.Forms.Application.DoEvents();
@@ -225,6 +230,8 @@ namespace MeetingTools
             var meetingOrganizer = Globals.GetOrganizer();
             foreach (var recipient in meetingRecipientList)
             {
+                if (bgWorker.CancellationPending)
+                    break;
                 ResolveUserCalendarStatus(ref MeetingValidationResult, max, ref count, outNS, meetingOrganizer, recipient);
             }
             return recipientList;
@@ -673,6 +680,7 @@ namespace MeetingTools
             if (inProcess)
             {
                 inProcess = false;
+                bgWorker.CancelAsync();
                 System.Windows.Forms.Application.DoEvents();
             }
             if (e.CloseReason == CloseReason.UserClosing)

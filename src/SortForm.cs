@@ -217,9 +217,9 @@ namespace MeetingTools
 
         private void selectDeselectAllButton_Click(object sender, EventArgs e)
         {
-            // Selects everything unless every cell is already selected, in which case it clears
-            // the selection.
-            if (dataGrid.SelectedCells.Count < dataGrid.Rows.Count * dataGrid.Columns.Count)
+            // Selects everything unless every visible cell is already selected, in which case it
+            // clears the selection.
+            if (dataGrid.SelectedCells.Count < dataGrid.Rows.Count * dataGrid.Columns.Cast<DataGridViewColumn>().Count(c => c.Visible))
             {
                 dataGrid.SelectAll();
             }

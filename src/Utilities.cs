@@ -168,7 +168,8 @@ namespace MeetingTools
             string key = @"htmlfile\shell\open\command";
             RegistryKey subKey = Registry.ClassesRoot.OpenSubKey(key, false);
 
-            return ((string)subKey.GetValue(null, null)).Split('"')[1];
+            string command = (string)subKey.GetValue(null, null);
+            return command.Contains("\"") ? command.Split('"')[1] : command.Split(' ')[0];
         }
 
         /// <summary>
@@ -183,7 +184,7 @@ namespace MeetingTools
                 if (!string.IsNullOrEmpty(cultureString))
                 {
                     // use ISO 839-1: da-DK  is not supported
-                    if (Thread.CurrentThread.CurrentUICulture.Name.ToLower().StartsWith("da"))
+                    if (cultureString.ToLower().StartsWith("da"))
                     {
                         Thread.CurrentThread.CurrentUICulture = new CultureInfo("da");
                     }
@@ -235,8 +236,8 @@ namespace MeetingTools
                     thread.CurrentUICulture = new CultureInfo("en");
                 }
 
-                thread.CurrentCulture = Thread.CurrentThread.CurrentUICulture;
-                GlobalResoures.Resources.Culture = Thread.CurrentThread.CurrentUICulture;
+                thread.CurrentCulture = thread.CurrentUICulture;
+                GlobalResoures.Resources.Culture = thread.CurrentUICulture;
             }
             catch (System.Exception ex)
             {

@@ -121,11 +121,8 @@ namespace AddinExpress.MSO
 
         internal void Attach(Outlook.Application application)
         {
-            application.NewInspector += inspector =>
-            {
-                NewInspector?.Invoke(this, inspector, "Calendar");
-                InspectorActivate?.Invoke(this, inspector, "Calendar");
-            };
+            application.NewInspector += inspector => NewInspector?.Invoke(this, inspector, "Calendar");
+            application.InspectorActivate += inspector => InspectorActivate?.Invoke(this, inspector, "Calendar");
             application.NewMailEx += ids => NewMailEx?.Invoke(this, ids);
         }
     }

@@ -47,11 +47,13 @@ namespace Microsoft.Office.Interop.Outlook
         internal readonly Dictionary<string, MAPIFolder> Calendars = new Dictionary<string, MAPIFolder>();
         internal readonly MAPIFolder Inbox = new MAPIFolder();
         private readonly List<MeetingItem> incoming = new List<MeetingItem>();
+        private readonly Dictionary<object, Inspector> inspectors = new Dictionary<object, Inspector>();
 
         public NameSpace Session { get; }
         public string Version { get; private set; }
         public Microsoft.Office.Core.LanguageSettings LanguageSettings { get; } = new Microsoft.Office.Core.LanguageSettings();
         public event Action<Inspector> NewInspector;
+        public event Action<Inspector> InspectorActivate;
         public event Action<string> NewMailEx;
 
         public Application(string mailboxFile)
@@ -93,7 +95,9 @@ namespace Microsoft.Office.Interop.Outlook
 
         internal void Open(object item)
         {
-            NewInspector?.Invoke(new Inspector { CurrentItem = item });
+            if (!inspectors.ContainsKey(item))
+                NewInspector?.Invoke(inspectors[item] = new Inspector { CurrentItem = item });
+            InspectorActivate?.Invoke(inspectors[item]);
         }
 
         private T Fill<T>(T item, XElement e)
@@ -284,7 +288,8 @@ namespace Microsoft.Office.Interop.Outlook
             return new AddressEntry { Name = Organizer };
         }
 
-        /// <summary>Opens the item in an inspector (raises the application's NewInspector).</summary>
+        /// <summary>Opens the item in an inspector, or activates the inspector it is open in (raises the
+        /// application's NewInspector for a new one, then InspectorActivate).</summary>
         public void Display()
         {
             app.Open(this);

@@ -54,6 +54,13 @@ namespace MeetingTools.Tests
             Assert.Equal(grid.Rows.Count * grid.Columns.Count, grid.SelectedCells.Count);
             selectAll.PerformClick();
             Assert.Equal(0, grid.SelectedCells.Count);
+
+            // Every cell the user can see is selected: the button clears the selection.
+            foreach (DataGridViewRow row in grid.Rows)
+                foreach (DataGridViewCell cell in row.Cells)
+                    cell.Selected = cell.Visible;
+            selectAll.PerformClick();
+            Assert.Equal(0, grid.SelectedCells.Count);
         }
 
         [Fact]
@@ -75,6 +82,24 @@ namespace MeetingTools.Tests
             Assert.Equal(new[] { "Nora Noreply", "Carl Closed" }, Column(grid, "RecipientName"));
             Assert.False(Globals.ShowInfoInStatusControl);
             Assert.Equal("0", Option("ShowInfoInStatusControl"));
+        }
+
+        [Fact]
+        public void ClosingTrackingWhileItRunsReportsNothingAfterwards()
+        {
+            Click("trackingCommandBarButton");
+            var tracking = Shown<DirectSearchForm>();
+            var worker = Field<System.ComponentModel.BackgroundWorker>(tracking, "bgWorker");
+            var closed = new System.Threading.ManualResetEvent(false);
+            var completed = false;
+            worker.DoWork += (s, e) => closed.WaitOne();
+            worker.RunWorkerCompleted += (s, e) => completed = true;
+            Field<Button>(tracking, "RunButton").PerformClick();
+            tracking.Close();
+            closed.Set();
+            Pump(() => completed);
+            Assert.True(completed);
+            Assert.Empty(Messages);
         }
 
         [Fact]

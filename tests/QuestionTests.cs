@@ -27,6 +27,18 @@ namespace MeetingTools.Tests
         }
 
         [Fact]
+        public void TheAnswerLinkGoesToTheMeetingWhoseInspectorIsActive()
+        {
+            Open("Project kick-off");
+            var kickOff = Globals.currentItem;
+            Open("Budget review");
+            OnDialog<BrowserForm>(f => ClickOn(All(f).OfType<LinkLabel>().First(l => l.Text == "Meeting organisation")));
+            Click("questionRibbonButton");
+            Assert.Contains(Site + "answer?meetingid=" + MeetingId + "&list=2", Globals.currentItem.Body);
+            Assert.Equal("Kick-off of the new project.", kickOff.Body);
+        }
+
+        [Fact]
         public void ClosingTheQuestionListWithoutChoosingLeavesTheBody()
         {
             OnDialog<BrowserForm>(f => Field<Button>(f, "closeButton").PerformClick());
