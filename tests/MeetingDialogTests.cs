@@ -92,7 +92,7 @@ namespace MeetingTools.Tests
             var worker = Field<System.ComponentModel.BackgroundWorker>(tracking, "bgWorker");
             var closed = new System.Threading.ManualResetEvent(false);
             var completed = false;
-            worker.DoWork += (s, e) => closed.WaitOne();
+            worker.DoWork += (s, e) => closed.WaitOne(); // the search is still running when the window closes
             worker.RunWorkerCompleted += (s, e) => completed = true;
             Field<Button>(tracking, "RunButton").PerformClick();
             tracking.Close();
