@@ -423,10 +423,7 @@ namespace MeetingTools {
 		#endregion
 		
 		private void adxOutlookEvents_InspectorActivate(object sender, object inspector, string folderName) {
-			Inspector insp = (Inspector)inspector;
-			if (insp.CurrentItem is AppointmentItem) {
-				Globals.currentItem = (AppointmentItem)insp.CurrentItem;
-			}
+			adxOutlookEvents_NewInspector(sender, inspector, folderName);
 		}
 		
 		private void recipientListButton_Click(object sender) {
