@@ -321,7 +321,7 @@ namespace MeetingTools {
 				Globals.outApp = this.OutlookApp;
 				Globals.currentUser = Globals.outApp.Session.CurrentUser.AddressEntry;
 
-				if(OutlookApp.Version.Split('.').GetValue(0).ToString() == "15") {
+				if(OutlookApp.Version.Split('.')[0] == "15") {
 					followupRibbonTab.Caption = followupRibbonTab.Caption.ToUpper();                    
 					meetingToolsRibbonTab.Caption = meetingToolsRibbonTab.Caption.ToUpper();
 				}
@@ -413,11 +413,7 @@ namespace MeetingTools {
 
 			Inspector insp = (Inspector)inspector;
 			if (insp.CurrentItem is AppointmentItem) {
-				object m = (AppointmentItem)insp.CurrentItem;
-
-				if (m != null) {
-					Globals.currentItem = (AppointmentItem)m;
-				}
+				Globals.currentItem = (AppointmentItem)insp.CurrentItem;
 			}
 		}
 		#endregion
@@ -528,11 +524,11 @@ namespace MeetingTools {
 			{
 				var conIndex = Globals.currentItem.ConversationIndex;
 				if(!String.IsNullOrWhiteSpace(conIndex))
-				conversationIndex = Globals.currentItem.ConversationIndex.Substring(0, 44);
+				conversationIndex = conIndex.Substring(0, 44);
 			}
 			Globals.answerLink = "";
 			BrowserForm browser = new BrowserForm();
-			string lang = System.Threading.Thread.CurrentThread.CurrentUICulture.Name.ToString().Split('-')[0];
+			string lang = System.Threading.Thread.CurrentThread.CurrentUICulture.Name.Split('-')[0];
 			browser.URLstring = "http://www.agenda-helper.example/" + lang + "/home/questionlist?meetingid=" + conversationIndex;
 			browser.ShowDialog();
 			browser.Dispose();
@@ -553,11 +549,11 @@ namespace MeetingTools {
 			{
 				var conIndex = Globals.currentItem.ConversationIndex;
 				if(!String.IsNullOrWhiteSpace(conIndex))
-				conversationIndex = Globals.currentItem.ConversationIndex.Substring(0, 44);
+				conversationIndex = conIndex.Substring(0, 44);
 			}
 			Globals.answerLink = "";
 			BrowserForm browser = new BrowserForm();
-			string lang = System.Threading.Thread.CurrentThread.CurrentUICulture.Name.ToString().Split('-')[0];
+			string lang = System.Threading.Thread.CurrentThread.CurrentUICulture.Name.Split('-')[0];
 			browser.URLstring = "http://www.agenda-helper.example/" + lang + "/home/answerstatistics?meetingid=" + conversationIndex;
 			browser.ShowDialog();
 			browser.Dispose();
