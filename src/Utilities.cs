@@ -255,10 +255,9 @@ namespace MeetingTools
             {
                 // get location of executing Office application addin (dll file)
                 System.Reflection.Assembly assembly = System.Reflection.Assembly.GetExecutingAssembly();
-                string assemblyLocation = assembly.Location;
                 Uri assemblyDirectory = new Uri(assembly.CodeBase);
 
-                string currentDirectory = System.IO.Path.GetDirectoryName(assemblyDirectory.LocalPath.ToString());
+                string currentDirectory = System.IO.Path.GetDirectoryName(assemblyDirectory.LocalPath);
 
                 return currentDirectory;
             }
@@ -339,8 +338,7 @@ namespace MeetingTools
                     // be used to limit the comments selected by the Utilities.CollectComments() method
                     // A filtered DataView: Mono has no EnumerableRowCollection.AsDataView.
                     DataTable dt = new DataView(Globals.DbSettings, "Key = 'LastCollectCommentsDateTime'", "", DataViewRowState.CurrentRows).ToTable();
-                    DateTime lastTime = DateTime.Parse("1/1/1980");
-                    lastTime = Convert.ToDateTime(dt.Rows[0]["Value"].ToString());
+                    DateTime lastTime = Convert.ToDateTime(dt.Rows[0]["Value"].ToString());
                     DateTime mostRecentEntry = lastTime;
 
                     NameSpace olns = Globals.outApp.GetNamespace("MAPI");
@@ -369,11 +367,11 @@ namespace MeetingTools
 
                                 if (objItem != null)
                                 {
-                                    _MeetingItem objMtgItem = objItem as _MeetingItem;
+                                    _MeetingItem objMtgItem = objItem;
 
                                     if (!string.IsNullOrEmpty(objMtgItem.Body))
                                     {
-                                        DataRow dr = Globals.DbComments.Select("Id = '" + ((Outlook._MeetingItem)objItem).EntryID + "'").FirstOrDefault();
+                                        DataRow dr = Globals.DbComments.Select("Id = '" + objMtgItem.EntryID + "'").FirstOrDefault();
 
                                         if (dr == null)
                                         {
@@ -428,8 +426,7 @@ namespace MeetingTools
         {
             try
             {
-                Outlook.MeetingItem meetingItem = (Outlook.MeetingItem)item;
-                return meetingItem;
+                return (Outlook.MeetingItem)item;
             }
             catch (System.Exception)
             {
