@@ -96,16 +96,16 @@ namespace MeetingTools
                 this.recipientDiffList = recipientList.Where(x => (!x.MeetingResponseStatus.Equals(x.UserCalendarMeetingResponseStatus, StringComparison.InvariantCulture)) && !(x.MeetingResponseStatus.Equals(GlobalResoures.Resources.Rejected) && x.UserCalendarMeetingResponseStatus.Equals(GlobalResoures.Resources.NotFound))).ToList();
                 // e.Result is the same recipientList instance that FillGridProcess fills, so the
                 // full list and the difference list share their row objects.
-                dataGrid.Invoke(new UpdateDataGridCallback(UpdateDataGrid), (List<TrackingStatusClass>)e.Result);
+                dataGrid.Invoke(new UpdateDataGridCallback(UpdateDataGrid), e.Result);
                 inProcess = false;
                 // When there are no differences, a localized "no one found" text replaces the
                 // count in the message.
-                string recipientCountDiffStr = "0";
+                string recipientCountDiffStr;
                 if (recipientDiffList.Count > 0)
                     recipientCountDiffStr = recipientDiffList.Count.ToString();
                 else
                     recipientCountDiffStr = GlobalResoures.Resources.NoOneFoundString;
-                System.Windows.Forms.DialogResult result = Utilities.TopMostMessageBox.Show(string.Format(GlobalResoures.Resources.TrackingStatusInfo, recipientCountDiffStr), GlobalResoures.Resources.Status, MessageBoxButtons.OK, MessageBoxIcon.Information); 
+                Utilities.TopMostMessageBox.Show(string.Format(GlobalResoures.Resources.TrackingStatusInfo, recipientCountDiffStr), GlobalResoures.Resources.Status, MessageBoxButtons.OK, MessageBoxIcon.Information); 
             }
             // Runs on every outcome (error, cancel, success) so the controls are always
             // re-enabled.
@@ -115,7 +115,7 @@ namespace MeetingTools
         private void bgWorker_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
             if (!IsDisposed)
-                processBar.Invoke(new UpdateProcessChangedCallback(UpdateProcess), e.ProgressPercentage, (string)e.UserState);
+                processBar.Invoke(new UpdateProcessChangedCallback(UpdateProcess), e.ProgressPercentage, e.UserState);
         }
 
         private void RunButton_Click(object sender, EventArgs e)
@@ -261,8 +261,8 @@ namespace MeetingTools
                 try
                 {
                     var returnMessage = "";
-                    var t = this.GetFolder(outNS, recipient, out returnMessage);
-                    if (t == null)
+                    var calendarFolder = this.GetFolder(outNS, recipient, out returnMessage);
+                    if (calendarFolder == null)
                     {
                         // GetFolder sets a message only when it threw, which is reported as an
                         // unknown error. A null folder without a message means the calendar could
@@ -282,7 +282,7 @@ namespace MeetingTools
                         // matches.
                         MeetingValidationResult = GetStatusInfo(ValidationResult.MeetingRequestNotFound);
                         Debug.WriteLine(Logger.Header("meetingItem.Subject: '{0}'", Globals.currentItem.Subject), "ResolveUserCalendarStatus");
-                        var items = t.Items;
+                        var items = calendarFolder.Items;
                         // Items are sorted by Start before IncludeRecurrences is set. The loop
                         // below relies on ascending Start order to stop early once it passes the
                         // meeting's start.
@@ -293,7 +293,7 @@ namespace MeetingTools
                         var filter = "[Subject] = '" + (Globals.currentItem.Subject ?? "").Replace("'", "''") + "'";
                         var restrictItems = items.Restrict(filter);
                         var name = recipient.Name;
-                        for (Microsoft.Office.Interop.Outlook.AppointmentItem item = (AppointmentItem)((Items)restrictItems).GetFirst(); item != null; item = (AppointmentItem)((Items)restrictItems).GetNext())
+                        for (Microsoft.Office.Interop.Outlook.AppointmentItem item = (AppointmentItem)restrictItems.GetFirst(); item != null; item = (AppointmentItem)restrictItems.GetNext())
                         {
                             // Both Start and GlobalAppointmentID must match. With recurrences
                             // expanded, every occurrence shares the ID, and Start picks out the
@@ -330,10 +330,10 @@ namespace MeetingTools
             ++count;
             // The percentage truncates toward zero. With 3 of 8 recipients done it reports 37. max
             // is at least 1 here because the loop only runs when the list is non-empty.
-            int num = (int)((float)count / (float)max * 100f);
+            int num = (int)((float)count / max * 100f);
             // ReportProgress raises ProgressChanged on the UI thread, which updates the bar. Grid
             // state must not be touched from this worker thread.
-            bgWorker.ReportProgress(num, (object)recipient.Name);
+            bgWorker.ReportProgress(num, recipient.Name);
             Debug.Unindent();
         }
 
@@ -401,9 +401,7 @@ namespace MeetingTools
 
         private bool isIncluded(OlResponseStatus responseStatus)
         {
-            var result = false;
-            result = true;
-            return result;
+            return true;
         }
 
         private void AddIndexColumnToGrid()
@@ -591,8 +589,7 @@ namespace MeetingTools
             returnMessage = "";
             try
             {
-                MAPIFolder t = outNS.GetSharedDefaultFolder(recipient, OlDefaultFolders.olFolderCalendar);
-                return t;
+                return outNS.GetSharedDefaultFolder(recipient, OlDefaultFolders.olFolderCalendar);
             }
             catch (System.Exception ex)
             {
@@ -708,13 +705,8 @@ namespace MeetingTools
 
         private void ColorDifferentStatusRows()
         {
-            DataGridViewCellStyle rowRedStyle = null;
-            rowRedStyle = new DataGridViewCellStyle();
+            DataGridViewCellStyle rowRedStyle = new DataGridViewCellStyle();
             rowRedStyle.ForeColor = Color.Red;
-
-            DataGridViewCellStyle rowGreenStyle = null;
-            rowGreenStyle = new DataGridViewCellStyle();
-            rowGreenStyle.ForeColor = Color.Green;
 
             foreach (DataGridViewRow row in dataGrid.Rows)
             {
