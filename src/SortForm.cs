@@ -123,7 +123,7 @@ namespace MeetingTools
                         {
                             dgvr.Cells[i].Value = "";
                         }
-                        dgvr.Cells[y].Value = ((AppointmentItem)Globals.currentItem).Subject;
+                        dgvr.Cells[y].Value = Globals.currentItem.Subject;
                         dgvClipboardCopy.Rows.Insert(z, dgvr);
                         dgvClipboardCopy.Rows[z].Cells[y].Selected = true;
                         dgvClipboardCopy.ClipboardCopyMode = DataGridViewClipboardCopyMode.EnableWithoutHeaderText;
@@ -158,11 +158,11 @@ namespace MeetingTools
                 // The organizer is matched by display name and shown with the organizer label
                 // instead of a response status.
                 Utilities.SetLanguage("");
-                ((AppointmentItem)(Globals.currentItem)).Recipients.ResolveAll();
-                var recipients = Globals.GetRecipientList(((AppointmentItem)(Globals.currentItem)).Recipients);
+                Globals.currentItem.Recipients.ResolveAll();
+                var recipients = Globals.GetRecipientList(Globals.currentItem.Recipients);
                 foreach (Recipient recipient in recipients)
                 {
-                    string responseStatus = "";
+                    string responseStatus;
                     AddressEntry organizer = Globals.GetOrganizer();
                     if (organizer.Name == recipient.Name)
                         responseStatus = MeetingTools.GlobalResoures.Resources.MeetingOrganizer;
@@ -238,13 +238,13 @@ namespace MeetingTools
             var responses = "";
             if (Globals.IsDatabaseActive)
             {
-                if (recipient.Resolve() && ((AppointmentItem)(Globals.currentItem)).ConversationIndex != null)
+                if (recipient.Resolve() && Globals.currentItem.ConversationIndex != null)
                 {
                     string delimiter = "";
                     // Rows are matched on the first 44 characters of the conversation index and on
                     // the sender name.
                     var result = Globals.DbComments.AsEnumerable()
-                        .Where(row => row.Field<String>("ConversionId") == ((AppointmentItem)(Globals.currentItem)).ConversationIndex.Substring(0, 44) && row.Field<String>("SenderName") == recipient.Name);
+                        .Where(row => row.Field<String>("ConversionId") == Globals.currentItem.ConversationIndex.Substring(0, 44) && row.Field<String>("SenderName") == recipient.Name);
                     foreach (DataRow dr in result)
                     {
                         var responseDate = Convert.ToDateTime(dr["SentOn"].ToString());
