@@ -330,10 +330,10 @@ namespace MeetingTools
             ++count;
             // The percentage truncates toward zero. With 3 of 8 recipients done it reports 37. max
             // is at least 1 here because the loop only runs when the list is non-empty.
-            int num = (int)((float)count / max * 100f);
+            int percent = (int)((float)count / max * 100f);
             // ReportProgress raises ProgressChanged on the UI thread, which updates the bar. Grid
             // state must not be touched from this worker thread.
-            bgWorker.ReportProgress(num, recipient.Name);
+            bgWorker.ReportProgress(percent, recipient.Name);
             Debug.Unindent();
         }
 

@@ -60,11 +60,11 @@ namespace MeetingTools
                     if (includeSubjectCheckbox.Checked)
                     {
 
-                        // y and z start at the last column and last row, then shrink to the
+                        // These start at the last column and last row, then shrink to the
                         // top-left corner of the selection.
-                        int x = 0;
-                        int y = dataGrid.Columns.Count - 1;
-                        int z = dataGrid.Rows.Count - 1;
+                        int cellIndex = 0;
+                        int firstColumn = dataGrid.Columns.Count - 1;
+                        int firstRow = dataGrid.Rows.Count - 1;
 
                         DataGridView dgvClipboardCopy = new DataGridView();
                         dgvClipboardCopy.DataSource = null;
@@ -77,31 +77,31 @@ namespace MeetingTools
                             // A cloned row does not carry cell values, so they are copied across
                             // by position.
                             DataGridViewRow dr = dataGrid.Rows[i].Clone() as DataGridViewRow;
-                            x = 0;
+                            cellIndex = 0;
                             foreach (DataGridViewCell cell in dataGrid.Rows[i].Cells)
                             {
-                                dr.Cells[x].Value = cell.Value;
-                                x++;
+                                dr.Cells[cellIndex].Value = cell.Value;
+                                cellIndex++;
                             }
                             dgvClipboardCopy.Rows.Add(dr);
                         }
 
                         for (int i = 0; i < dataGrid.Rows.Count; i++)
                         {
-                            x = 0;
+                            cellIndex = 0;
                             foreach (DataGridViewCell cell in dataGrid.Rows[i].Cells)
                             {
 
-                                if (cell.Selected && cell.ColumnIndex < y)
-                                    y = cell.ColumnIndex;
-                                if (cell.Selected && cell.RowIndex < z)
-                                    z = cell.RowIndex;
+                                if (cell.Selected && cell.ColumnIndex < firstColumn)
+                                    firstColumn = cell.ColumnIndex;
+                                if (cell.Selected && cell.RowIndex < firstRow)
+                                    firstRow = cell.RowIndex;
 
                                 // Row i of the copy still matches row i of the grid, because
                                 // nothing has been inserted yet.
-                                dgvClipboardCopy.Rows[i].Cells[x].Selected = cell.Selected;
+                                dgvClipboardCopy.Rows[i].Cells[cellIndex].Selected = cell.Selected;
 
-                                x++;
+                                cellIndex++;
                             }
                         }
 
@@ -113,9 +113,9 @@ namespace MeetingTools
                         {
                             dgvr.Cells[i].Value = "";
                         }
-                        dgvClipboardCopy.Rows.Insert(z, dgvr);
-                        dgvClipboardCopy.Rows[z].Cells[y].Selected = true;
-                        // Inserted at the same index z, above the blank row. Example: the
+                        dgvClipboardCopy.Rows.Insert(firstRow, dgvr);
+                        dgvClipboardCopy.Rows[firstRow].Cells[firstColumn].Selected = true;
+                        // Inserted at the same index firstRow, above the blank row. Example: the
                         // selection starts at row 2, column 1. The subject goes to row 2, column
                         // 1, the blank row moves to row 3, and the original rows move down by two.
                         dgvr = dgvClipboardCopy.Rows[0].Clone() as DataGridViewRow;
@@ -123,9 +123,9 @@ namespace MeetingTools
                         {
                             dgvr.Cells[i].Value = "";
                         }
-                        dgvr.Cells[y].Value = Globals.currentItem.Subject;
-                        dgvClipboardCopy.Rows.Insert(z, dgvr);
-                        dgvClipboardCopy.Rows[z].Cells[y].Selected = true;
+                        dgvr.Cells[firstColumn].Value = Globals.currentItem.Subject;
+                        dgvClipboardCopy.Rows.Insert(firstRow, dgvr);
+                        dgvClipboardCopy.Rows[firstRow].Cells[firstColumn].Selected = true;
                         dgvClipboardCopy.ClipboardCopyMode = DataGridViewClipboardCopyMode.EnableWithoutHeaderText;
                         DataObject dataObj = dgvClipboardCopy.GetClipboardContent();
                         Clipboard.SetDataObject(dataObj, true);
